@@ -61,13 +61,14 @@ public static class Program{
             clock.Restart();
             game.Update();
 
+            List<string> buttons = ShownButtons(game);
             string screen = "----\n" + game.playerGui.text + "\n" + game.triesGui.text + "\n" + game.text.text
-                + "\nKeypad: " + string.Join(" ", ShownButtons(game));
+                + "\nKeypad: " + string.Join(" ", buttons);
             if (screen != shown) Console.WriteLine(shown = screen);
 
             Thread.Sleep(33);
             string click;
-            if (clicks.TryTake(out click) && ShownButtons(game).Contains(click)) game.ReceiveInput(click);
+            if (clicks.TryTake(out click) && buttons.Contains(click)) game.ReceiveInput(click);
         }
     }
 }

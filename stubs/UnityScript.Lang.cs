@@ -23,7 +23,7 @@ namespace UnityScript.Lang{
         }
 
         public void Add(object item){
-            items.Add(item);
+            Push(item);
         }
 
         public string join(string separator){
