@@ -56,7 +56,9 @@ public static class Program{
         game.Start();
         Stopwatch clock = Stopwatch.StartNew();
         string shown = null;
-        while (!clicks.IsCompleted){
+        // the frames, after input ends, that take its last click and show what follows
+        int lastFrames = 2;
+        while (!clicks.IsCompleted || lastFrames-- > 0){
             Time.deltaTime = (float)clock.Elapsed.TotalSeconds;
             clock.Restart();
             game.Update();
@@ -64,11 +66,13 @@ public static class Program{
             List<string> buttons = ShownButtons(game);
             string screen = "----\n" + game.playerGui.text + "\n" + game.triesGui.text + "\n" + game.text.text
                 + "\nKeypad: " + string.Join(" ", buttons);
-            if (screen != shown) Console.WriteLine(shown = screen);
+            // a click is taken only once the screen has settled, as a player answers what is shown
+            bool settled = screen == shown;
+            if (!settled) Console.WriteLine(shown = screen);
 
             Thread.Sleep(33);
             string click;
-            if (clicks.TryTake(out click) && buttons.Contains(click)) game.ReceiveInput(click);
+            if (settled && clicks.TryTake(out click) && buttons.Contains(click)) game.ReceiveInput(click);
         }
     }
 }

@@ -112,6 +112,13 @@ public class GameTests : IDisposable{
     }
 
     [Fact]
+    public void TypedLines(){
+        Console.SetIn(new StringReader("2\n5\n5\n"));
+        Program.Main();
+        Assert.EndsWith("Player 2\nTries: 3\n5\nSelect new number:_\nKeypad: 0 1 2 3 4 5 6 7 8 9\n", sounds.ToString());
+    }
+
+    [Fact]
     public void TheLog(){
         Click("2", "5", "5", "7");
         Assert.EndsWith("Game Status: Play Game\nSequence: 5, 7\nSequence True Length: 2\nSequence Try Length: 0\nLast Number: 7\n", log.ToString());
