@@ -147,22 +147,22 @@ public class GameScript : MonoBehaviour{
 
         //controls how the the sequence to be displayed will appear
         //depending on the number of plays
-        Array lol = new Array();
+        Array sequenceShown = new Array();
         int ctr;
 
         //adds the sequence of the guessed numbers
         for (ctr = 0; ctr < sequenceTry.length; ctr++)
-            lol.Add(sequenceTry[ctr]);
+            sequenceShown.Add(sequenceTry[ctr]);
 
         int difference = sequenceTrue.length - sequenceTry.length;
         for (int i = 0; i < difference; i++){
             //adds the "unknown" symbol
-            lol.Add("#");
+            sequenceShown.Add("#");
         }
 
         //when there hasn't been match, text will display the lastNumber played
-        if (sequenceTry.length <= 0) text.text = lol.join(string.Empty) + "\n" + "Last Number: " + lastNumber;
-        else text.text = lol.join(string.Empty);
+        if (sequenceTry.length <= 0) text.text = sequenceShown.join(string.Empty) + "\n" + "Last Number: " + lastNumber;
+        else text.text = sequenceShown.join(string.Empty);
 
         //cases for correct and incorrect player results
         if (!buttonPressed.Equals(string.Empty) && buttonPressed.Equals(sequenceTrue[tryPos])){
