@@ -148,10 +148,9 @@ public class GameScript : MonoBehaviour{
         //controls how the the sequence to be displayed will appear
         //depending on the number of plays
         Array sequenceShown = new Array();
-        int ctr;
 
         //adds the sequence of the guessed numbers
-        for (ctr = 0; ctr < sequenceTry.length; ctr++)
+        for (int ctr = 0; ctr < sequenceTry.length; ctr++)
             sequenceShown.Add(sequenceTry[ctr]);
 
         int difference = sequenceTrue.length - sequenceTry.length;
@@ -175,8 +174,7 @@ public class GameScript : MonoBehaviour{
             sequenceTry = new Array();
             tryPos = 0;
             buttonPressed = string.Empty;
-            int tempNumber = (int)tries[turn - 1] - 1;
-            tries[turn - 1] = tempNumber;
+            tries[turn - 1] = (int)tries[turn - 1] - 1;
         }
 
         //the sequence has been completed
